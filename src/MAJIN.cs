@@ -204,10 +204,6 @@ public class MAJIN : MonoBehaviour {
 		}
 	}
 
-	/// <summary>
-	/// Apart from the null checks, this field is never assigned in this class. Every call guarded
-	/// by it is skipped while it is null.
-	/// </summary>
 	private AndroidJavaObject bridgeMessaging;
 	private AndroidJavaObject bridgeTracker;
 
@@ -217,6 +213,7 @@ public class MAJIN : MonoBehaviour {
 	[Beebyte.Obfuscator.ObfuscateLiterals]
 	void Awake () {
 		bridgeMessaging = new AndroidJavaObject("jp.co.geniee.sdk.majin.unityplugin.UnityPlugin");
+		bridgeTracker = bridgeMessaging;
 		bridgeMessaging.Call("setSandboxMode", false); // Enable sandbox mode. Turn on to test the sample applciation.
 		bridgeMessaging.Call("setNotificationTitle", "リモンのお知らせ");
 		bridgeMessaging.Call("setNotificationIcon", "push_icon");
@@ -459,6 +456,7 @@ public class MAJIN : MonoBehaviour {
 	{
 		if (bridgeTracker != null)
 		{
+			bridgeTracker.Call("pushPurchase", productId, price, currency);
 		}
 	}
 
