@@ -177,7 +177,7 @@ public class MAJIN : MonoBehaviour {
 
 				// The values are copied into a Java ArrayList, because the Java setter is given a
 				// list, not a C# array.
-				AndroidJavaObject stringArray = new AndroidJavaObject("java.util.ArrayList");
+				using AndroidJavaObject stringArray = new AndroidJavaObject("java.util.ArrayList");
 				foreach (string val in valuePair.Value)
 				{
 					stringArray.Call<bool>("add", new object[] { val });
@@ -470,7 +470,7 @@ public class MAJIN : MonoBehaviour {
 	public void SendCustom(CustomAttribute customAttribute)
 	{
 		// The conversion always runs, even when no bridge exists.
-		AndroidJavaObject customAttri = customAttribute.ConvertToAndroidJavaObject();
+		using AndroidJavaObject customAttri = customAttribute.ConvertToAndroidJavaObject();
 
 		if (bridgeMessaging != null)
 		{

@@ -14,9 +14,9 @@ public class NativeLocale {
 		string language = string.Empty;
 
 		//Get the java class for the Unity player
-		AndroidJavaClass unityPlayerClass = new AndroidJavaClass (ANDROID_UNITY_PLAYER_NAME);
+		using AndroidJavaClass unityPlayerClass = new AndroidJavaClass (ANDROID_UNITY_PLAYER_NAME);
 		// Get the localeGet Manager to process
-		AndroidJavaObject localeGetObject = new AndroidJavaObject ("com.plugin.util.getlocale.LocaleGetManager");
+		using AndroidJavaObject localeGetObject = new AndroidJavaObject ("com.plugin.util.getlocale.LocaleGetManager");
 		//Call a method in the java class to get the language.
 		language = localeGetObject.CallStatic<string> ("GetLanguage");
 
@@ -28,9 +28,9 @@ public class NativeLocale {
 		string country = string.Empty;
 
 		//Get the java class for the Unity player
-		AndroidJavaClass unityPlayerClass = new AndroidJavaClass (ANDROID_UNITY_PLAYER_NAME);
+		using AndroidJavaClass unityPlayerClass = new AndroidJavaClass (ANDROID_UNITY_PLAYER_NAME);
 		// Get the localeGet Manager to process
-		AndroidJavaObject localeGetObject = new AndroidJavaObject ("com.plugin.util.getlocale.LocaleGetManager");
+		using AndroidJavaObject localeGetObject = new AndroidJavaObject ("com.plugin.util.getlocale.LocaleGetManager");
 		//Call a method in the java class to get the country.
 		country = localeGetObject.CallStatic<string> ("GetCountry");
 

@@ -11,10 +11,10 @@ public class NativeStorage
 		string _result = string.Empty;
 
 #if UNITY_ANDROID && !UNITY_EDITOR
-		AndroidJavaClass _unityClass = new AndroidJavaClass(ANDROID_UNITY_PLAYER_NAME);
-		AndroidJavaObject _unityActivity = _unityClass.GetStatic<AndroidJavaObject>(ANDROID_ACTIVITY_NAME);
+		using AndroidJavaClass _unityClass = new AndroidJavaClass(ANDROID_UNITY_PLAYER_NAME);
+		using AndroidJavaObject _unityActivity = _unityClass.GetStatic<AndroidJavaObject>(ANDROID_ACTIVITY_NAME);
 
-		AndroidJavaObject _packageObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
+		using AndroidJavaObject _packageObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
 
 		_result = _packageObject.CallStatic<string>("GetFileDirPath", _unityActivity);
 #endif
@@ -25,10 +25,10 @@ public class NativeStorage
 	public static void CheckStoragePath()
 	{
 	#if UNITY_ANDROID && !UNITY_EDITOR
-		AndroidJavaClass _unityClass = new AndroidJavaClass(ANDROID_UNITY_PLAYER_NAME);
-		AndroidJavaObject _unityActivity = _unityClass.GetStatic<AndroidJavaObject>(ANDROID_ACTIVITY_NAME);
+		using AndroidJavaClass _unityClass = new AndroidJavaClass(ANDROID_UNITY_PLAYER_NAME);
+		using AndroidJavaObject _unityActivity = _unityClass.GetStatic<AndroidJavaObject>(ANDROID_ACTIVITY_NAME);
 
-		AndroidJavaObject _packageObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
+		using AndroidJavaObject _packageObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
 
 		string _path = _packageObject.CallStatic<string>("GetFileDirPath", _unityActivity);
 
@@ -39,10 +39,10 @@ public class NativeStorage
 	public static void CheckStorageList()
 	{
 		#if UNITY_ANDROID && !UNITY_EDITOR
-		AndroidJavaClass _unityClass = new AndroidJavaClass(ANDROID_UNITY_PLAYER_NAME);
-		AndroidJavaObject _unityActivity = _unityClass.GetStatic<AndroidJavaObject>(ANDROID_ACTIVITY_NAME);
+		using AndroidJavaClass _unityClass = new AndroidJavaClass(ANDROID_UNITY_PLAYER_NAME);
+		using AndroidJavaObject _unityActivity = _unityClass.GetStatic<AndroidJavaObject>(ANDROID_ACTIVITY_NAME);
 
-		AndroidJavaObject _packageObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
+		using AndroidJavaObject _packageObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
 
 		string _path = _packageObject.CallStatic<string>("GetFileDirList", _unityActivity);
 
@@ -55,10 +55,10 @@ public class NativeStorage
 		#if UNITY_ANDROID && !UNITY_EDITOR
 		if( !string.IsNullOrEmpty( _path ) )
 		{
-			AndroidJavaClass _unityClass = new AndroidJavaClass(ANDROID_UNITY_PLAYER_NAME);
-			AndroidJavaObject _unityActivity = _unityClass.GetStatic<AndroidJavaObject>(ANDROID_ACTIVITY_NAME);
+			using AndroidJavaClass _unityClass = new AndroidJavaClass(ANDROID_UNITY_PLAYER_NAME);
+			using AndroidJavaObject _unityActivity = _unityClass.GetStatic<AndroidJavaObject>(ANDROID_ACTIVITY_NAME);
 
-			AndroidJavaObject _packageObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
+			using AndroidJavaObject _packageObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
 
 			string _result = _packageObject.CallStatic<string>("GetFileDirListTarget", _unityActivity, _path);
 
@@ -70,10 +70,10 @@ public class NativeStorage
 	public static void DeleteStorage()
 	{
 		#if UNITY_ANDROID && !UNITY_EDITOR
-		AndroidJavaClass _unityClass = new AndroidJavaClass(ANDROID_UNITY_PLAYER_NAME);
-		AndroidJavaObject _unityActivity = _unityClass.GetStatic<AndroidJavaObject>(ANDROID_ACTIVITY_NAME);
+		using AndroidJavaClass _unityClass = new AndroidJavaClass(ANDROID_UNITY_PLAYER_NAME);
+		using AndroidJavaObject _unityActivity = _unityClass.GetStatic<AndroidJavaObject>(ANDROID_ACTIVITY_NAME);
 
-		AndroidJavaObject _packageObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
+		using AndroidJavaObject _packageObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
 
 		_packageObject.CallStatic("DeleteFileDir", _unityActivity);
 		#endif
@@ -82,10 +82,10 @@ public class NativeStorage
 	public static void DeleteStorage( string _path )
 	{
 		#if UNITY_ANDROID && !UNITY_EDITOR
-		AndroidJavaClass _unityClass = new AndroidJavaClass(ANDROID_UNITY_PLAYER_NAME);
-		AndroidJavaObject _unityActivity = _unityClass.GetStatic<AndroidJavaObject>(ANDROID_ACTIVITY_NAME);
+		using AndroidJavaClass _unityClass = new AndroidJavaClass(ANDROID_UNITY_PLAYER_NAME);
+		using AndroidJavaObject _unityActivity = _unityClass.GetStatic<AndroidJavaObject>(ANDROID_ACTIVITY_NAME);
 
-		AndroidJavaObject _packageObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
+		using AndroidJavaObject _packageObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
 
 		_packageObject.CallStatic("DeleteFileDirTarget", _unityActivity, _path);
 		#endif
@@ -96,7 +96,7 @@ public class NativeStorage
 	{
 		int _version = 0;
 		#if UNITY_ANDROID && !UNITY_EDITOR
-		AndroidJavaClass _unityClass = new AndroidJavaClass("android.os.Build$VERSION");
+		using AndroidJavaClass _unityClass = new AndroidJavaClass("android.os.Build$VERSION");
 		_version = _unityClass.GetStatic<int>("SDK_INT");
 		#endif
 		return _version;
@@ -107,9 +107,9 @@ public class NativeStorage
 		bool _result = false;
 
 		#if UNITY_ANDROID && !UNITY_EDITOR
-		AndroidJavaClass _unityClass = new AndroidJavaClass(ANDROID_UNITY_PLAYER_NAME);
+		using AndroidJavaClass _unityClass = new AndroidJavaClass(ANDROID_UNITY_PLAYER_NAME);
 
-		AndroidJavaObject _controlObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
+		using AndroidJavaObject _controlObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
 
 		_result = _controlObject.CallStatic<bool>( "CopyFile", _basePath, _resultPath );
 

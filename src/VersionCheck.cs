@@ -8,19 +8,19 @@ public class VersionCheck
 {
 	public static string GetAppVersionName_Android()
 	{
-		AndroidJavaObject obj = GetPackageInfo();
+		using AndroidJavaObject obj = GetPackageInfo();
 		return obj.Get<string>("versionName");
 	}
 	
 	public static AndroidJavaObject GetPackageInfo()
 	{
-		AndroidJavaClass cls = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		var actObj = cls.GetStatic<AndroidJavaObject>("currentActivity");
+		using AndroidJavaClass cls = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		using var actObj = cls.GetStatic<AndroidJavaObject>("currentActivity");
 		
 		
-		AndroidJavaObject context = actObj.Call<AndroidJavaObject>("getApplicationContext");
+		using AndroidJavaObject context = actObj.Call<AndroidJavaObject>("getApplicationContext");
 		
-		AndroidJavaObject pm = context.Call<AndroidJavaObject>("getPackageManager");
+		using AndroidJavaObject pm = context.Call<AndroidJavaObject>("getPackageManager");
 		
 		// Package info is looked up by this app's own package name; GET_ACTIVITIES is read from
 		// the PackageManager object as a flag.

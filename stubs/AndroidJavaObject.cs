@@ -9,7 +9,7 @@ namespace UnityEngine
 	/// <summary>
 	/// A Java object, or with AndroidJavaClass a Java class, reached by name.
 	/// </summary>
-	public class AndroidJavaObject
+	public class AndroidJavaObject : IDisposable
 	{
 		private readonly Type type;
 		private readonly object instance;
@@ -66,6 +66,13 @@ namespace UnityEngine
 		public FieldType GetStatic<FieldType>(string fieldName)
 		{
 			return Convert<FieldType>(FindField(fieldName, BindingFlags.Static).GetValue(null));
+		}
+
+		/// <summary>
+		/// Unity releases the object's JNI reference here; no Java VM holds one for this stand-in, so there is nothing to release.
+		/// </summary>
+		public void Dispose()
+		{
 		}
 
 		internal static Type FindClass(string className)
