@@ -14,9 +14,9 @@ public class NativeStorage
 		using AndroidJavaClass _unityClass = new AndroidJavaClass(ANDROID_UNITY_PLAYER_NAME);
 		using AndroidJavaObject _unityActivity = _unityClass.GetStatic<AndroidJavaObject>(ANDROID_ACTIVITY_NAME);
 
-		using AndroidJavaObject _packageObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
+		using AndroidJavaObject _controlObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
 
-		_result = _packageObject.CallStatic<string>("GetFileDirPath", _unityActivity);
+		_result = _controlObject.CallStatic<string>("GetFileDirPath", _unityActivity);
 #endif
 
 		return _result;
@@ -28,9 +28,9 @@ public class NativeStorage
 		using AndroidJavaClass _unityClass = new AndroidJavaClass(ANDROID_UNITY_PLAYER_NAME);
 		using AndroidJavaObject _unityActivity = _unityClass.GetStatic<AndroidJavaObject>(ANDROID_ACTIVITY_NAME);
 
-		using AndroidJavaObject _packageObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
+		using AndroidJavaObject _controlObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
 
-		string _path = _packageObject.CallStatic<string>("GetFileDirPath", _unityActivity);
+		string _path = _controlObject.CallStatic<string>("GetFileDirPath", _unityActivity);
 
 		Debug.Log(_path);
 	#endif
@@ -42,11 +42,11 @@ public class NativeStorage
 		using AndroidJavaClass _unityClass = new AndroidJavaClass(ANDROID_UNITY_PLAYER_NAME);
 		using AndroidJavaObject _unityActivity = _unityClass.GetStatic<AndroidJavaObject>(ANDROID_ACTIVITY_NAME);
 
-		using AndroidJavaObject _packageObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
+		using AndroidJavaObject _controlObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
 
-		string _path = _packageObject.CallStatic<string>("GetFileDirList", _unityActivity);
+		string _list = _controlObject.CallStatic<string>("GetFileDirList", _unityActivity);
 
-		Debug.Log(_path);
+		Debug.Log(_list);
 		#endif
 	}
 
@@ -58,9 +58,9 @@ public class NativeStorage
 			using AndroidJavaClass _unityClass = new AndroidJavaClass(ANDROID_UNITY_PLAYER_NAME);
 			using AndroidJavaObject _unityActivity = _unityClass.GetStatic<AndroidJavaObject>(ANDROID_ACTIVITY_NAME);
 
-			using AndroidJavaObject _packageObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
+			using AndroidJavaObject _controlObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
 
-			string _result = _packageObject.CallStatic<string>("GetFileDirListTarget", _unityActivity, _path);
+			string _result = _controlObject.CallStatic<string>("GetFileDirListTarget", _unityActivity, _path);
 
 			Debug.Log(_result);
 		}
@@ -73,9 +73,9 @@ public class NativeStorage
 		using AndroidJavaClass _unityClass = new AndroidJavaClass(ANDROID_UNITY_PLAYER_NAME);
 		using AndroidJavaObject _unityActivity = _unityClass.GetStatic<AndroidJavaObject>(ANDROID_ACTIVITY_NAME);
 
-		using AndroidJavaObject _packageObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
+		using AndroidJavaObject _controlObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
 
-		_packageObject.CallStatic("DeleteFileDir", _unityActivity);
+		_controlObject.CallStatic("DeleteFileDir", _unityActivity);
 		#endif
 	}
 
@@ -85,9 +85,9 @@ public class NativeStorage
 		using AndroidJavaClass _unityClass = new AndroidJavaClass(ANDROID_UNITY_PLAYER_NAME);
 		using AndroidJavaObject _unityActivity = _unityClass.GetStatic<AndroidJavaObject>(ANDROID_ACTIVITY_NAME);
 
-		using AndroidJavaObject _packageObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
+		using AndroidJavaObject _controlObject = new AndroidJavaObject("com.plugin.util.stragecontrol.FileControlManager");
 
-		_packageObject.CallStatic("DeleteFileDirTarget", _unityActivity, _path);
+		_controlObject.CallStatic("DeleteFileDirTarget", _unityActivity, _path);
 		#endif
 	}
 
@@ -96,8 +96,8 @@ public class NativeStorage
 	{
 		int _version = 0;
 		#if UNITY_ANDROID && !UNITY_EDITOR
-		using AndroidJavaClass _unityClass = new AndroidJavaClass("android.os.Build$VERSION");
-		_version = _unityClass.GetStatic<int>("SDK_INT");
+		using AndroidJavaClass _versionClass = new AndroidJavaClass("android.os.Build$VERSION");
+		_version = _versionClass.GetStatic<int>("SDK_INT");
 		#endif
 		return _version;
 	}
