@@ -155,8 +155,8 @@ public class MAJIN : MonoBehaviour {
 
 				int year = valuePair.Value[0];
 				int month = valuePair.Value[1];
-				int date = valuePair.Value[2];
-				customAttributeObj.Call("setDate",new object[]{valuePair.Key, year, month, date});
+				int day = valuePair.Value[2];
+				customAttributeObj.Call("setDate",new object[]{valuePair.Key, year, month, day});
 			}
 
 			foreach (KeyValuePair<string, string> valuePair in timeSets)
