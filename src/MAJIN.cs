@@ -114,8 +114,7 @@ public class MAJIN : MonoBehaviour {
 			// empty object, so all six keys are always present.
 			string json = "{{\"int\": {0}, \"string\": {1}, \"stringArray\": {2}, \"bool\": {3}, \"date\": {4}, \"time\": {5} }}";
 
-			string str = string.Format(json, new string[] { intStr, stringStr, stringArrayStr, boolStr, dateStr, timeStr });
-			return str;
+			return string.Format(json, new string[] { intStr, stringStr, stringArrayStr, boolStr, dateStr, timeStr });
 		}
 
 		/// <summary>
